@@ -41,10 +41,6 @@ public class Program
 				Input.touches[i].position = new Vector2(float.Parse(words[2 * i + 1]), float.Parse(words[2 * i + 2]));
 			}
 			Input.keyDown = line == "back" ? KeyCode.Escape : KeyCode.None;
-			if (line == "hide")
-			{
-				publicity.HidePopup();
-			}
 			foreach (Action update in updates)
 			{
 				try

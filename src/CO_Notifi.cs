@@ -78,7 +78,7 @@ public class PopupExit : MonoBehaviour
 		// Needs a sibling named "popup" that carries a Publicity component, or this throws.
 		Transform transform = ((Component)this).transform.parent.FindChild("popup");
 		Publicity publicity = ((Component)transform).GetComponent(typeof(Publicity)) as Publicity;
-		StartCoroutine(publicity.ShowPopup());
+		publicity.HidePopup();
 	}
 
 	public virtual void Main()
@@ -223,8 +223,15 @@ public class Publicity : MonoBehaviour
 		// Deserialize.
 		yield return xmlReader;
 		XmlSerializer serial = new XmlSerializer(typeof(Notifi));
-		Notifi docs = serial.Deserialize(xmlReader) as Notifi;
-		xmlReader.Close();
+		Notifi docs;
+		try
+		{
+			docs = serial.Deserialize(xmlReader) as Notifi;
+		}
+		finally
+		{
+			xmlReader.Close();
+		}
 		if(docs != null && docs.games != null) {
 			IEnumerator gameIterator = docs.games.GetEnumerator();
 			while (gameIterator.MoveNext())
@@ -248,6 +255,8 @@ public class Publicity : MonoBehaviour
 				}
 			}
 		}
+		if(game == null)
+			yield break;
 		((Component)((Component)this).transform.parent).animation.Play();
 		((Component)this).renderer.enabled = true;
 	}

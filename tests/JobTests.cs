@@ -78,12 +78,6 @@ public class JobTests
 		Assert.Equal(new[] { Hidden, string.Format(Shown, 1) }, Run(Frames()));
 	}
 
-	[Fact]
-	public void BackShowsThePopup()
-	{
-		Assert.Equal(new[] { string.Format(Shown, 1) }, Run(new[] { "back" }));
-	}
-
 	[Theory]
 	[InlineData("ios", "ios")]
 	[InlineData("android", "googleplay")]
@@ -96,10 +90,12 @@ public class JobTests
 		Assert.Equal(new[] { Hidden, string.Format(Shown, 1), "opened https://store.example/" + store + "/hurryup", string.Format(Shown, 1) }, lines[1..]);
 	}
 
-	[Fact]
-	public void HideHidesThePopupAndScalesItsParentToZero()
+	[Theory]
+	[InlineData("tap 150 50")]
+	[InlineData("back")]
+	public void ExitHidesThePopupAndScalesItsParentToZero(string exit)
 	{
-		Assert.Equal("hidden, texture 72 bytes, scale 0 0 0, played 1, game HurryUp", Run(new[] { "tap 50 50", "hide" })[1]);
+		Assert.Equal("hidden, texture 72 bytes, scale 0 0 0, played 1, game HurryUp", Run(new[] { "tap 50 50", exit })[1]);
 	}
 
 	[Fact]
