@@ -12,7 +12,7 @@ using System.Collections;
 [Serializable]
 public class Notifi
 {
-	[XmlArrayAttribute("games"), XmlArrayItemAttribute("Game")]
+	[XmlArray("games"), XmlArrayItem("Game")]
 	public List<Game> games;
 
 	public Notifi()
@@ -22,7 +22,7 @@ public class Notifi
 [Serializable]
 public class Game
 {
-	[XmlAttributeAttribute("name")]
+	[XmlAttribute("name")]
 	public string Name;
 	public Image image;
 	public Url url;
@@ -34,7 +34,7 @@ public class Game
 [Serializable]
 public class Image
 {
-	[XmlAttributeAttribute("fileName")]
+	[XmlAttribute("fileName")]
 	public string fileName;
 
 	public Image()
