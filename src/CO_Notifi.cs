@@ -52,7 +52,7 @@ public class PopupExit : MonoBehaviour
 	{
 		int num = 0;
 		Touch[] touches = Input.touches;
-		int length = ((Array)touches).Length;
+		int length = touches.Length;
 		while (num < length)
 		{
 			if (touches[num].phase == TouchPhase.Began)
@@ -98,7 +98,7 @@ public class PopupMarket : MonoBehaviour
 	{
 		int num = 0;
 		Touch[] touches = Input.touches;
-		int length = ((Array)touches).Length;
+		int length = touches.Length;
 		while (num < length)
 		{
 			if (touches[num].phase == TouchPhase.Began)
@@ -151,7 +151,7 @@ public class PopupShow : MonoBehaviour
 	{
 		int num = 0;
 		Touch[] touches = Input.touches;
-		int length = ((Array)touches).Length;
+		int length = touches.Length;
 		while (num < length)
 		{
 			if (touches[num].phase == TouchPhase.Began)
@@ -197,15 +197,15 @@ public class Publicity : MonoBehaviour
 	[AddComponentMenu("Script/Popup/Publicity")]
 	public virtual void Start()
 	{
-		((Component)this).renderer.enabled = false;
+		this.renderer.enabled = false;
 	}
 
 	public virtual IEnumerator ShowPopup()
 	{
 		// Once a game is cached, later calls replay the animation without fetching again.
 		if(game != null) {
-			((Component)((Component)this).transform.parent).animation.Play();
-			((Component)this).renderer.enabled = true;
+			this.transform.parent.animation.Play();
+			this.renderer.enabled = true;
 			yield break;
 		}
 		XmlTextReader xmlReader = null;
@@ -236,7 +236,7 @@ public class Publicity : MonoBehaviour
 			IEnumerator gameIterator = docs.games.GetEnumerator();
 			while (gameIterator.MoveNext())
 			{
-				object obj = (object )gameIterator.Current;
+				object obj = gameIterator.Current;
 				if(!(obj is Game))
 					obj = (Game)System.Convert.ChangeType(obj,typeof(Game));
 				Game g = (Game)obj;
@@ -249,7 +249,7 @@ public class Publicity : MonoBehaviour
 					// call fetches again.
 					if(!string.IsNullOrEmpty(imageFile.error))
 						yield break;
-					((Component)this).renderer.material.mainTexture = imageFile.texture;
+					this.renderer.material.mainTexture = imageFile.texture;
 					this.game = g;
 					break;
 				}
@@ -257,8 +257,8 @@ public class Publicity : MonoBehaviour
 		}
 		if(game == null)
 			yield break;
-		((Component)((Component)this).transform.parent).animation.Play();
-		((Component)this).renderer.enabled = true;
+		this.transform.parent.animation.Play();
+		this.renderer.enabled = true;
 	}
 
 	/// <summary>
@@ -266,8 +266,8 @@ public class Publicity : MonoBehaviour
 	/// </summary>
 	public virtual void HidePopup()
 	{
-		((Component)this).renderer.enabled = false;
-		((Transform)((Component)this).transform.parent).localScale = new Vector3((float)0, (float)0);
+		this.renderer.enabled = false;
+		this.transform.parent.localScale = new Vector3(0, 0);
 	}
 
 	public virtual Game GetGame()

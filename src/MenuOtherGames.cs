@@ -17,7 +17,7 @@ public class MenuOtherGames : MonoBehaviour
 		// this object's own collider.
 		int num = 0;
 		Touch[] touches = Input.touches;
-		int length = ((Array)touches).Length;
+		int length = touches.Length;
 		while (num < length)
 		{
 			if (touches[num].phase == TouchPhase.Began)
@@ -35,23 +35,23 @@ public class MenuOtherGames : MonoBehaviour
 
 	public virtual void OnMouseDown()
 	{
-		AnimationState animationState = ((Component)this).animation["button_pressed"];
+		AnimationState animationState = this.animation["button_pressed"];
 		// Pressing again while the press animation plays does nothing, so repeated taps cannot
 		// reopen the store.
-		if (((Component)this).animation.IsPlaying("button_pressed"))
+		if (this.animation.IsPlaying("button_pressed"))
 		{
 			return;
 		}
 		// Additive at layer 2 with zero weight lays the press animation over other animations
 		// without replacing them.
 		animationState.blendMode = AnimationBlendMode.Additive;
-		animationState.weight = (float)0;
+		animationState.weight = 0;
 		animationState.layer = 2;
-		animationState.AddMixingTransform(((Component)this).transform);
+		animationState.AddMixingTransform(this.transform);
 		animationState.enabled = true;
-		if ((UnityEngine.Object)((Component)this).audio)
+		if (this.audio)
 		{
-			((Component)this).audio.Play();
+			this.audio.Play();
 		}
 		// The store page opens on every accepted press, whether or not an audio source is
 		// attached.
