@@ -76,8 +76,8 @@ public class PopupExit : MonoBehaviour
 	public virtual void OnMouseDown()
 	{
 		// Needs a sibling named "popup" that carries a Publicity component, or this throws.
-		Transform transform = ((Component)this).transform.parent.FindChild("popup");
-		Publicity publicity = ((Component)transform).GetComponent(typeof(Publicity)) as Publicity;
+		Transform popup = this.transform.parent.FindChild("popup");
+		Publicity publicity = popup.GetComponent(typeof(Publicity)) as Publicity;
 		publicity.HidePopup();
 	}
 
@@ -116,8 +116,8 @@ public class PopupMarket : MonoBehaviour
 
 	public virtual void OnMouseDown()
 	{
-		Transform transform = ((Component)this).transform.parent.FindChild("popup");
-		Publicity publicity = ((Component)transform).GetComponent(typeof(Publicity)) as Publicity;
+		Transform popup = this.transform.parent.FindChild("popup");
+		Publicity publicity = popup.GetComponent(typeof(Publicity)) as Publicity;
 		// The game stays null until ShowPopup has found a matching entry, so pressing this earlier
 		// throws.
 		Game game = publicity.GetGame();
@@ -169,8 +169,8 @@ public class PopupShow : MonoBehaviour
 
 	public virtual void OnMouseDown()
 	{
-		Transform transform = ((Component)this).transform.parent.FindChild("popup");
-		Publicity publicity = ((Component)transform).GetComponent(typeof(Publicity)) as Publicity;
+		Transform popup = this.transform.parent.FindChild("popup");
+		Publicity publicity = popup.GetComponent(typeof(Publicity)) as Publicity;
 		StartCoroutine(publicity.ShowPopup());
 	}
 
